@@ -1,7 +1,7 @@
 namespace Finder
 {
 	using System;
-	using Quavitix.UI;
+	using BriraBex;
 	using System.Text;
 	
 	/// <summary>

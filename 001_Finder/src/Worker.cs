@@ -6,7 +6,7 @@ namespace Finder
 	using System.Text.RegularExpressions;
 	using System.Windows.Forms;
 	using BrivaVio;
-	using Quavitix.UI;
+	using BriraBex;
 
 	/// <summary>
 	/// Class that does all the crawling.
@@ -195,7 +195,7 @@ namespace Finder
 
 								found++;
 							}
-						else if (crr.ContentType == ContentType.JS && currentProject.CheckScript)
+						else if (crr.ContentType == ContentType.JavaScript && currentProject.CheckScript)
 							{
 								parent.AddCrawled(crr.URL.URL);
 								

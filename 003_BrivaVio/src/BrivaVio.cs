@@ -735,14 +735,14 @@ namespace BrivaVio
 						//If filter type is exclude we will add it to queue.
 						//However, we may still peform special processing.
 						bool passesFilter = false;
-						// A COMPLETE_EXCLUDE match drops the link. Any other matching rule adds
+						// An Exclude match drops the link. Any other matching rule adds
 						// the link once per matching rule, and the default add below is skipped.
 						foreach (ExclusionPath path in this.excludedPages)
 						{
 							if (Regex.IsMatch(link,path.NormalizedAndRegexPath,RegexOptions.IgnoreCase))
 							{
 								
-								if (path.ExcludeType == ExcludeType.COMPLETE_EXCLUDE)
+								if (path.ExcludeType == ExclusionType.Exclude)
 								{
 									passesFilter = true;
 									break;

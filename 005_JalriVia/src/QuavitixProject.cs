@@ -99,7 +99,7 @@ namespace JalriVia
 				// create a new list in case one was included in another project
 				ExclusionPath[] tmp = new ExclusionPath[exclude.Length + 1];
 				Array.Copy(exclude, tmp, exclude.Length);
-				tmp[exclude.Length] = new ExclusionPath(url, ExclusionType.UrlStart);
+				tmp[exclude.Length] = new ExclusionPath(url, ExclusionType.Exclude);
 				exclude = tmp;
 				modified = true;
 			}

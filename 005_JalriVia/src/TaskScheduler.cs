@@ -110,5 +110,19 @@ namespace TaskSchedulerInterop
 		public ushort DaysInterval;
 	}
 
+	// the SYSTEMTIME struct of the Win32 API
+	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+	internal struct SystemTime
+	{
+		public ushort Year;
+		public ushort Month;
+		public ushort DayOfWeek;
+		public ushort Day;
+		public ushort Hour;
+		public ushort Minute;
+		public ushort Second;
+		public ushort Milliseconds;
+	}
+
 	#endregion // assorted structures corresponding to unmanaged structs
 }

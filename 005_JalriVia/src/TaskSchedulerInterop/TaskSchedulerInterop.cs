@@ -167,5 +167,12 @@ namespace TaskSchedulerInterop
 			([MarshalAs(UnmanagedType.Interface), Out] 
 			out IEnumWorkItems EnumWorkItems);
 	}
+
+	// ITaskTrigger interface - based on definition in MSTask.h. Nothing calls its methods here.
+	[Guid("148BD52B-A2AB-11CE-B11F-00AA00530503"),
+	InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+	interface ITaskTrigger
+	{
+	}
 	#endregion // COM interfaces
 }
