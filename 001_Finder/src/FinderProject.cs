@@ -15,21 +15,6 @@ namespace Finder
     /// </summary>
     public class FinderProject : QuavitixProject
     {
-        /// <summary>
-        /// Unlike the search options, setting this does not mark the project modified.
-        /// </summary>
-        public string UserAgent
-        {
-            set
-            {
-                this.userAgent = value;
-            }
-            get
-            {
-                return this.userAgent;
-            }
-        }
-
         protected const string F_USERAGENT = "UserAgent=";
         private const string F_CCOMMENTS = "CheckComments=";
         private const string F_CHTML = "CheckHTML=";
@@ -50,10 +35,10 @@ namespace Finder
         private bool ignoreCase = true;
         private bool useRegex = false;
         private bool wholeWordOnly = false;
-        protected string userAgent = "Mozilla/4.0 (compatible; Quavitix-Crawler; http://www.quavitix.com)";
 
         public FinderProject()
         {
+            userAgent = "Mozilla/4.0 (compatible; Quavitix-Crawler; http://www.quavitix.com)";
         }
 
         public override string ToString()

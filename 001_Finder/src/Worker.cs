@@ -77,10 +77,9 @@ namespace Finder
 			//Start the Crawler.
 			this.stop = false;
 
-			// Gets the normalised address, but the exceptions below get the raw RootURL, which may
-			// lack a scheme.
+			// The crawler and the exceptions both get the normalised address.
 			Crawler cr = new Crawler(rootURL, currentProject.Passwords, currentProject.UserAgent, false);
-			cr.SetExceptions(currentProject.ExcludedURLs, currentProject.RootURL);
+			cr.SetExceptions(currentProject.ExcludedURLs, rootURL);
 
 			//Do replacements for RegEx.
 			findWhat = Regex.Escape(findWhat);
@@ -181,7 +180,7 @@ namespace Finder
 								if (!currentProject.CheckHTML)
 									{
 										//Replace font stuff with nothing to keep words joined.
-										body = this.NON_SPACE_HTML_CLEAN_REGEX.Replace(body, " ");
+										body = this.NON_SPACE_HTML_CLEAN_REGEX.Replace(body, string.Empty);
 										body = this.HTML_CLEAN_REGEX.Replace(body, string.Empty);
 									}
 								// Counts searched pages toward the trial limit, not matches.

@@ -40,6 +40,7 @@ namespace BriraBex
 			nudCrawlerTimeout.Value = proj.CrawlerTimeout;
 
 			uas = new JalriVia.UserAgentStrings();
+			cbUserAgent.Items.Clear();
 			foreach (JalriVia.UserAgent ua in uas.UserAgents) cbUserAgent.Items.Add(ua.Name);
 
 			string name = uas.GetName(proj.UserAgent);
