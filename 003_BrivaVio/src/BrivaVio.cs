@@ -17,9 +17,9 @@ namespace BrivaVio
 		}
 		public bool CheckValidationResult(ServicePoint srvPoint, X509Certificate certificate, WebRequest request, int certificateProblem) 
 		{
-			// Accepts a certificate only when the reported problem code is zero. Any non-zero
-			// problem makes the request fail.
-			return certificateProblem == 0;
+			// Accepts every certificate, whatever problem is reported, so sites with self-signed
+			// or expired certificates can be crawled.
+			return true;
 		}
 	}
 	public class Crawler
@@ -426,11 +426,11 @@ namespace BrivaVio
 				if (GetPassword(thisUrl.URL,out credentials, out passwordMode))
 				{
 					
-					if (passwordMode== PasswordMode.HTTP)
+					if (passwordMode== PasswordMode.POST)
 					{
 						httpRequest.Method = HTTP_POST;
 						httpRequest.ContentType = POST_CONTENT;
-						// HTTP mode posts the credentials string as a form body encoded in code
+						// POST mode posts the credentials string as a form body encoded in code
 						// page 1252.
 						byte[] uidPasswdBytes = Encoding.GetEncoding(1252).GetBytes(credentials);
 						httpRequest.ContentLength = uidPasswdBytes.Length;

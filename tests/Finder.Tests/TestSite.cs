@@ -38,7 +38,8 @@ namespace Finder.Tests
 		private readonly Hashtable pages = Hashtable.Synchronized(new Hashtable());
 		private readonly HttpListener listener = new HttpListener();
 
-		public TestSite()
+		/// <param name="aliases">Further loopback addresses the site answers on, at the same port.</param>
+		public TestSite(params string[] aliases)
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -47,6 +48,8 @@ namespace Finder.Tests
 
 			Root = "http://127.0.0.1:" + port + "/";
 			listener.Prefixes.Add(Root);
+			foreach (string alias in aliases)
+				listener.Prefixes.Add("http://" + alias + ":" + port + "/");
 			listener.Start();
 			Thread thread = new Thread(Serve);
 			thread.IsBackground = true;
