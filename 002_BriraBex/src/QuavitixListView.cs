@@ -234,7 +234,7 @@ namespace BriraBex
 				}
 				else
 				{
-					currSorter.SortColumn = new SortInfo(e.Column, true);
+					currSorter.SortColumn = new SortInfo(e.Column, false);
 				}
 
 				// Perform the sort with these new sort options.

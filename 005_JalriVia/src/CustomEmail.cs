@@ -106,8 +106,10 @@ namespace JalriVia
 			smtp.Body = body;
 
 			// Server is either "host" or "host:port", with port 25 when none is given. A port that
-			// is not a number throws FormatException from Int32.Parse.
+			// is not a number throws FormatException from Int32.Parse. The host is also set as
+			// SmtpMail.SmtpServer, which Mono's SmtpMail connects to in place of the field.
 			string[] srv = server.Split(':');
+			System.Web.Mail.SmtpMail.SmtpServer = srv[0];
 			smtp.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpserver", srv[0]);
 			smtp.Fields.Add("http://schemas.microsoft.com/cdo/configuration/sendusing", cdoSendUsingPort);
 			if (srv.Length >= 2)
