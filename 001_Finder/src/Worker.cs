@@ -125,6 +125,18 @@ namespace Finder
 			if (currentProject.IgnoreCase)
 				opts |= RegexOptions.IgnoreCase;
 
+			// Wildcard text with an unbalanced bracket or brace is no valid expression, so it is
+			// reported before any page is crawled.
+			try
+			{
+				new Regex(findWhat, opts);
+			}
+			catch (ArgumentException exRegex)
+			{
+				MessageBox.Show("You have entered an invalid search: " + exRegex.Message + "\r\n\r\nPlease correct it and try again.", "Invalid Search", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				parent.WorkerFinished();
+				return;
+			}
 
 			int found = 0;
 

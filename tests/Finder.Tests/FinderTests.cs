@@ -100,6 +100,46 @@ namespace Finder.Tests
 			}
 		}
 
+		/// <summary>
+		/// Closes a message box open on any thread and returns its caption and buttons, as
+		/// "Caption: OK"; null when none is open.
+		/// </summary>
+		internal static string CloseMessageBox()
+		{
+			foreach (Form box in Application.OpenForms)
+				if (box.GetType().Name == "MessageBoxForm")
+				{
+					string shown = box.Text + ":";
+					foreach (Control c in box.Controls)
+						shown += " " + c.Text;
+					box.BeginInvoke(new MethodInvoker(box.Close));
+					return shown;
+				}
+			return null;
+		}
+
+		[Fact]
+		public void AnUnbalancedWildcardIsReportedAndEndsTheSearch()
+		{
+			using (TestSite site = new TestSite())
+			{
+				site.Add("/", "<html>needle [x]</html>");
+				Form1 form = OpenWindow(site.Root);
+				Find<CheckBox>(form, "cbUseRegex").Checked = true;
+				Find<TextBox>(form, "tbFindWhat").Text = "needle [";
+				Find<Button>(form, "bFind").PerformClick();
+				string shown = null;
+				for (DateTime end = DateTime.Now.AddSeconds(20); shown == null && DateTime.Now < end; shown = CloseMessageBox())
+					Application.DoEvents();
+
+				Assert.Equal("Invalid Search: OK", shown);
+				WaitForEnd(form);
+				Assert.True(Find<Button>(form, "bFind").Enabled);
+				Assert.Empty(site.Requests);
+				form.Close();
+			}
+		}
+
 		[Fact]
 		public void SearchStopsAtTheTrialLimit()
 		{
