@@ -265,7 +265,7 @@ namespace ObneNex {
                 iws.Proxy = WebProxy.GetDefaultProxy();
                 iws.Proxy.Credentials = CredentialCache.DefaultCredentials;
                 currentVersion = iws.GetCurrentVersion(companyName, productName);
-                if (String.Compare(currentVersion, productVersion, true) <= 0)
+                if (new Version(currentVersion).CompareTo(new Version(productVersion)) <= 0)
                     MessageBox.Show("This software is up to date.", "Version Check", MessageBoxButtons.OK,
                         MessageBoxIcon.Information);
                 else {

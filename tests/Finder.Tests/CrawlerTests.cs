@@ -66,7 +66,7 @@ namespace Finder.Tests
 		[Fact]
 		public void ExternalLinksAreReportedAndFollowedOnlyWhenAskedOrAliased()
 		{
-			using (TestSite site = new TestSite("127.0.0.2"))
+			using (TestSite site = new TestSite())
 			using (TestSite other = new TestSite())
 			{
 				string alias = site.Root.Replace("127.0.0.1", "127.0.0.2");

@@ -25,8 +25,9 @@ namespace Finder.Tests
 	}
 
 	/// <summary>
-	/// Pages served on 127.0.0.1 at a free port; records every request it answers. A path it
-	/// does not hold answers 404, unless Handle answers it first.
+	/// Pages served at a free port, reached at 127.0.0.1 or any other loopback address, and for
+	/// any host name when asked as a proxy; records every request it answers. A path it does not
+	/// hold answers 404, unless Handle answers it first.
 	/// </summary>
 	public class TestSite : IDisposable
 	{
@@ -38,8 +39,7 @@ namespace Finder.Tests
 		private readonly Hashtable pages = Hashtable.Synchronized(new Hashtable());
 		private readonly HttpListener listener = new HttpListener();
 
-		/// <param name="aliases">Further loopback addresses the site answers on, at the same port.</param>
-		public TestSite(params string[] aliases)
+		public TestSite()
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -47,9 +47,7 @@ namespace Finder.Tests
 			probe.Stop();
 
 			Root = "http://127.0.0.1:" + port + "/";
-			listener.Prefixes.Add(Root);
-			foreach (string alias in aliases)
-				listener.Prefixes.Add("http://" + alias + ":" + port + "/");
+			listener.Prefixes.Add("http://*:" + port + "/");
 			listener.Start();
 			Thread thread = new Thread(Serve);
 			thread.IsBackground = true;
