@@ -144,33 +144,35 @@ namespace Finder
 
         /// <summary>
         /// Returns false on any exception, leaving modified unchanged; a failure after the writer
-        /// opens can leave a partial file, since the writer is only closed on success.
+        /// opens can leave a partial file. The writer is closed either way.
         /// </summary>
         public override bool WriteProject(string filename)
         {
             try
             {
                 // The false argument overwrites an existing file instead of appending.
-                StreamWriter sw = new StreamWriter(filename, false, System.Text.Encoding.UTF8);
-                sw.WriteLine(F_ROOTURL +RootURL);
+                using (StreamWriter sw = new StreamWriter(filename, false, System.Text.Encoding.UTF8))
+                {
+                    sw.WriteLine(F_ROOTURL +RootURL);
 
-                // One line per entry, so a serialized password site or exclusion must not contain
-                // a line break or it will not read back.
-                foreach (PassSite ps in passwords) sw.WriteLine("Password="+ps.Serialize());
-                foreach (ExclusionPath exc in exclude) sw.WriteLine("Exclude=" +exc.ToString());
+                    // One line per entry, so a serialized password site or exclusion must not contain
+                    // a line break or it will not read back.
+                    foreach (PassSite ps in passwords) sw.WriteLine("Password="+ps.Serialize());
+                    foreach (ExclusionPath exc in exclude) sw.WriteLine("Exclude=" +exc.ToString());
                 
-                // bool.ToString gives "True" or "False", which bool.Parse reads back without
-                // regard to case.
-                sw.WriteLine(F_CHTML+CheckHTML.ToString());
-                sw.WriteLine(F_CCOMMENTS + CheckComments.ToString());
-                sw.WriteLine(F_CSTYLE + CheckCSS.ToString());
-                sw.WriteLine(F_CSCRIPT + CheckScript.ToString());
-                sw.WriteLine(F_IGNORECASE + IgnoreCase.ToString());
-                sw.WriteLine(F_USEREGEX + UseRegex.ToString());
-                sw.WriteLine(F_WHOLEWORD + WholeWordOnly.ToString());
-                sw.WriteLine(F_USERAGENT + UserAgent);
+                    // bool.ToString gives "True" or "False", which bool.Parse reads back without
+                    // regard to case.
+                    sw.WriteLine(F_CHTML+CheckHTML.ToString());
+                    sw.WriteLine(F_CCOMMENTS + CheckComments.ToString());
+                    sw.WriteLine(F_CSTYLE + CheckCSS.ToString());
+                    sw.WriteLine(F_CSCRIPT + CheckScript.ToString());
+                    sw.WriteLine(F_IGNORECASE + IgnoreCase.ToString());
+                    sw.WriteLine(F_USEREGEX + UseRegex.ToString());
+                    sw.WriteLine(F_WHOLEWORD + WholeWordOnly.ToString());
+                    sw.WriteLine(F_USERAGENT + UserAgent);
 
-                sw.Close();
+                    sw.Close();
+                }
                 modified = false;
                 return true;
             }
@@ -191,25 +193,27 @@ namespace Finder
                 ArrayList passes = new ArrayList();
                 ArrayList excludes = new ArrayList();
 
-                StreamReader sr = new StreamReader(filename, System.Text.Encoding.UTF8);
-                string s;
-                while ((s = sr.ReadLine()) !=null)
+                using (StreamReader sr = new StreamReader(filename, System.Text.Encoding.UTF8))
                 {
-                    // Setting through the properties marks the project modified, which is why
-                    // modified is cleared again after the loop.
-                    if (s.StartsWith(F_CCOMMENTS)) CheckComments = bool.Parse(s.Substring(F_CCOMMENTS.Length));
-                    else if (s.StartsWith(F_CHTML)) CheckHTML = bool.Parse(s.Substring(F_CHTML.Length));
-                    else if (s.StartsWith(F_CSTYLE)) CheckCSS = bool.Parse(s.Substring(F_CSTYLE.Length));
-                    else if (s.StartsWith(F_IGNORECASE)) IgnoreCase = bool.Parse(s.Substring(F_IGNORECASE.Length));
-                    else if (s.StartsWith(F_USEREGEX)) UseRegex = bool.Parse(s.Substring(F_USEREGEX.Length));
-                    else if (s.StartsWith(F_CSCRIPT)) CheckScript = bool.Parse(s.Substring(F_CSCRIPT.Length));
-                    else if (s.StartsWith(F_WHOLEWORD)) WholeWordOnly = bool.Parse(s.Substring(F_WHOLEWORD.Length));
-                    else if (s.StartsWith(F_ROOTURL)) RootURL = s.Substring(F_ROOTURL.Length);
-                    else if (s.StartsWith("Password=")) passes.Add(new PassSite(s.Substring("Password=".Length)));
-                    else if (s.StartsWith("Exclude=")) excludes.Add(ExclusionPath.FromString(s.Substring("Exclude=".Length)));
-                    else if (s.StartsWith(F_USERAGENT)) userAgent = s.Substring(F_USERAGENT.Length);
+                    string s;
+                    while ((s = sr.ReadLine()) !=null)
+                    {
+                        // Setting through the properties marks the project modified, which is why
+                        // modified is cleared again after the loop.
+                        if (s.StartsWith(F_CCOMMENTS)) CheckComments = bool.Parse(s.Substring(F_CCOMMENTS.Length));
+                        else if (s.StartsWith(F_CHTML)) CheckHTML = bool.Parse(s.Substring(F_CHTML.Length));
+                        else if (s.StartsWith(F_CSTYLE)) CheckCSS = bool.Parse(s.Substring(F_CSTYLE.Length));
+                        else if (s.StartsWith(F_IGNORECASE)) IgnoreCase = bool.Parse(s.Substring(F_IGNORECASE.Length));
+                        else if (s.StartsWith(F_USEREGEX)) UseRegex = bool.Parse(s.Substring(F_USEREGEX.Length));
+                        else if (s.StartsWith(F_CSCRIPT)) CheckScript = bool.Parse(s.Substring(F_CSCRIPT.Length));
+                        else if (s.StartsWith(F_WHOLEWORD)) WholeWordOnly = bool.Parse(s.Substring(F_WHOLEWORD.Length));
+                        else if (s.StartsWith(F_ROOTURL)) RootURL = s.Substring(F_ROOTURL.Length);
+                        else if (s.StartsWith("Password=")) passes.Add(new PassSite(s.Substring("Password=".Length)));
+                        else if (s.StartsWith("Exclude=")) excludes.Add(ExclusionPath.FromString(s.Substring("Exclude=".Length)));
+                        else if (s.StartsWith(F_USERAGENT)) userAgent = s.Substring(F_USERAGENT.Length);
+                    }
+                    sr.Close();
                 }
-                sr.Close();
 
                 // Passwords and exclusions are replaced as a whole, never merged; a file with none
                 // of these lines leaves both arrays empty.

@@ -684,6 +684,15 @@ namespace BrivaVio
 					throw new CrawlerURLException(thisUrl,e.Message);
 				}
 			}
+			catch (IOException e)
+			{
+				// A connection dropped while the body is read: release it and report the page as a
+				// failure with no response.
+				httpRequest.Abort();
+				if (httpResponse!=null)
+					httpResponse.Close();
+				throw new CrawlerURLException(thisUrl,e.Message);
+			}
 			catch (UriFormatException)
 			{
 				throw new CrawlerURLException(thisUrl,"Not a valid URL");

@@ -84,9 +84,10 @@ namespace BrivaVio
 				case HttpStatusCode.RequestTimeout:
 					result=((int)code) + " - Request Timeout";
 					break;
-				case HttpStatusCode.Redirect:
+				case HttpStatusCode.MovedPermanently:
 					result=((int)code) + " - Permanently Redirected";
 					break;
+				case HttpStatusCode.Redirect:
 				case HttpStatusCode.TemporaryRedirect:
 					result=((int)code) + " - Temporary Redirect";
 					break;

@@ -151,7 +151,7 @@ namespace JalriVia
 			{
 				original = original.Remove(pos+offset, find.Length).Insert(pos+offset, replacement);  
 				offset += replacement.Length - find.Length;
-				pos++;
+				pos += Math.Max(find.Length, 1);
 			}
 			
 			return original;
