@@ -157,8 +157,8 @@ namespace Finder
 
                     // One line per entry, so a serialized password site or exclusion must not contain
                     // a line break or it will not read back.
-                    foreach (PassSite ps in passwords) sw.WriteLine("Password="+ps.Serialize());
-                    foreach (ExclusionPath exc in exclude) sw.WriteLine("Exclude=" +exc.ToString());
+                    foreach (PassSite ps in passwords) sw.WriteLine(F_PASS+ps.Serialize());
+                    foreach (ExclusionPath exc in exclude) sw.WriteLine(F_EXCLUDE +exc.ToString());
                 
                     // bool.ToString gives "True" or "False", which bool.Parse reads back without
                     // regard to case.
@@ -208,8 +208,8 @@ namespace Finder
                         else if (s.StartsWith(F_CSCRIPT)) CheckScript = bool.Parse(s.Substring(F_CSCRIPT.Length));
                         else if (s.StartsWith(F_WHOLEWORD)) WholeWordOnly = bool.Parse(s.Substring(F_WHOLEWORD.Length));
                         else if (s.StartsWith(F_ROOTURL)) RootURL = s.Substring(F_ROOTURL.Length);
-                        else if (s.StartsWith("Password=")) passes.Add(new PassSite(s.Substring("Password=".Length)));
-                        else if (s.StartsWith("Exclude=")) excludes.Add(ExclusionPath.FromString(s.Substring("Exclude=".Length)));
+                        else if (s.StartsWith(F_PASS)) passes.Add(new PassSite(s.Substring(F_PASS.Length)));
+                        else if (s.StartsWith(F_EXCLUDE)) excludes.Add(ExclusionPath.FromString(s.Substring(F_EXCLUDE.Length)));
                         else if (s.StartsWith(F_USERAGENT)) userAgent = s.Substring(F_USERAGENT.Length);
                     }
                     sr.Close();

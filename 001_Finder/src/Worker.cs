@@ -1,8 +1,7 @@
 namespace Finder
 {
 	using System;
-	using System.Data.SqlClient;
-	using System.Drawing.Printing;
+	using System.Net;
 	using System.Text.RegularExpressions;
 	using System.Windows.Forms;
 	using BrivaVio;
@@ -168,7 +167,7 @@ namespace Finder
 						string body = string.Empty;
 
 						//Only look into text types.
-						if (crr.ContentType == ContentType.HTML && (int)crr.ResponseCode == 200)
+						if (crr.ContentType == ContentType.HTML && crr.ResponseCode == HttpStatusCode.OK)
 							{
 								parent.AddCrawled(crr.URL.URL);
 

@@ -215,7 +215,7 @@ namespace BriraBex
 			get 
 			{
 				if (lvExcluded.SelectedItems.Count > 0) 
-					return ExclusionPaths[(int) lvExcluded.SelectedIndices[0]];
+					return ExclusionPaths[lvExcluded.SelectedIndices[0]];
 				return null;
 			}
 		}

@@ -141,13 +141,13 @@ namespace BriraBex
 		public void Add(QuavitixListViewable p)
 		{
 			items.Add(p);
-			lvMain.Items.Add( (ListViewItem) p.ToListViewItem() );
+			lvMain.Items.Add( p.ToListViewItem() );
 		}
 
 		public void Add(QuavitixListViewable p, int index)
 		{
 			items.Insert(index, p);
-			lvMain.Items.Insert(index, (ListViewItem) p.ToListViewItem() );
+			lvMain.Items.Insert(index, p.ToListViewItem() );
 		}
 
 		private void lvMain_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

@@ -26,7 +26,6 @@ namespace BrivaVio
 	{
 		public const string PROTOCOL_MARKER = ":";
 		//each element on the URL stn below must be matched in a "LINK"
-		private const int EMPTY=0;
 		private const int MILLS_PER_SEC =1000;
 
 		private const string LGROUP_NAME="LINK_GROUP";
@@ -205,7 +204,7 @@ namespace BrivaVio
 			{
 				// Password URLs are resolved against the root and also queued as depth-0 start
 				// points.
-				string normalizedUrl = NormalizeURL(passwordSites[i].URL, rootSite, (string[])null);
+				string normalizedUrl = NormalizeURL(passwordSites[i].URL, rootSite, null);
 				passwords[i]=new PassSite(passwordSites[i].Credentials,passwordSites[i].Mode,normalizedUrl);
 				urls.Enqueue(new WebLink(normalizedUrl,string.Empty,false,0));
 			}
@@ -329,13 +328,13 @@ namespace BrivaVio
 			}
 			// Entries already crawled or past the depth limit are discarded even when only
 			// peeking.
-			return (WebLink)null;
+			return null;
 
 		}
 		public string CrawlPeek()
 		{
 			WebLink l = GetNextURL(true);
-			if (l == (WebLink)null)
+			if (l == null)
 				return string.Empty;
 			else
 				return l.URL;
@@ -388,7 +387,7 @@ namespace BrivaVio
 
 			thisUrl = GetNextURL(false);
             
-			if (thisUrl == (WebLink)null)
+			if (thisUrl == null)
 			{				
 				return null;
 			}
@@ -501,7 +500,7 @@ namespace BrivaVio
 							byte[] b = new byte[4096];
 							int bytesRead=0;						
 							DateTime startTime = DateTime.Now;
-							DateTime onReceiveDataLastInvoktation = DateTime.Now;
+							DateTime onReceiveDataLastInvocation = DateTime.Now;
 							while ((bytesRead=rs.Read(b,0,b.Length))>0)
 							{
 								readCounts++;
@@ -509,9 +508,9 @@ namespace BrivaVio
 
 								// onRecieveDataFrequency is in seconds. At 0 the event fires on
 								// any read after the clock has moved past the last event.
-								if (OnReceiveData!=null && DateTime.Now > onReceiveDataLastInvoktation.AddSeconds(onRecieveDataFrequency))
+								if (OnReceiveData!=null && DateTime.Now > onReceiveDataLastInvocation.AddSeconds(onRecieveDataFrequency))
 								{
-									onReceiveDataLastInvoktation = DateTime.Now;
+									onReceiveDataLastInvocation = DateTime.Now;
 									OnReceiveDataEventArgs e = new OnReceiveDataEventArgs();
 									e.CurrentByteCount=ms.Position;
 									// ContentLength is -1 when the server sends no length.
@@ -626,16 +625,15 @@ namespace BrivaVio
 				}
 				if (regex != null)
 				{
-					foreach (object url in GetURLsFromBlocks(regex,pagebody,baseUrl, (WebLink)thisUrl))
+					foreach (object url in GetURLsFromBlocks(regex,pagebody,baseUrl, thisUrl))
 					{
 						if (url.GetType() == typeof(string))
 						{
 							string stringURL = (string)url;
-							WebLink l = null;
 							// The referer is the resolved page address, and depth is the parent's
 							// plus one. The external flag is measured against the first start
 							// address and the domain aliases.
-							l = new WebLink(stringURL, pagepath,!IsInCrawlPath(stringURL,rootSite), thisUrl.LinkDepth + 1);
+							WebLink l = new WebLink(stringURL, pagepath,!IsInCrawlPath(stringURL,rootSite), thisUrl.LinkDepth + 1);
 
 							//if crawling outside the perview, dont bother adding link
 							if (checkExternal || !l.External)

@@ -106,12 +106,12 @@ namespace JalriVia
 							c1 = char.ToUpper(c1);
 							c2 = char.ToUpper(c2);
 
-							if ((result = (int)c1 - (int)c2) != 0)
+							if ((result = c1 - c2) != 0)
 								return result;
 						}
 						else if (!isChar1_Letter && !isChar2_Letter)
 						{
-							if ((result = (int)c1 - (int)c2) != 0)
+							if ((result = c1 - c2) != 0)
 								return result;
 						}
 						// One of them is a letter, and one is not. 
@@ -189,7 +189,7 @@ namespace JalriVia
 				int j2 = nz2;
 				while (j1 <= i1)
 				{
-					result = (int)s1[j1] - (int)s2[j2];
+					result = s1[j1] - s2[j2];
 					if (result != 0)
 						return result;
 					j1++; j2++;
