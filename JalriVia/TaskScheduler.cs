@@ -29,10 +29,7 @@ namespace JalriVia
 		May = 0x0010,
 		June = 0x0020,
 		July = 0x0040,
-		/// <summary>
-		/// 0x080 is the same value as 0x0080.
-		/// </summary>
-		August = 0x080,
+		August = 0x0080,
 		September = 0x0100,
 		October = 0x0200,
 		November = 0x0400,
